@@ -1,0 +1,56 @@
+using UnityEngine;
+
+public class AirCraftExplosion : MonoBehaviour {
+
+	public GameObject explosionPrefab;
+	
+	private bool demaged=false;
+	// Use this for initialization
+	void Start () {
+		
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		
+	}
+
+	// enable the explosion after 1 second, apply the damage and disable the explosion after 4 seconds
+	public void activateExplosion(HealthController hcEnemy,float damage)
+	{
+		// Ignores repeat calls while an explosion is pending or shown; the flag clears only in
+		// disableExplosion.
+		if(!explosionPrefab.activeInHierarchy && !demaged)
+		{
+			demaged=true;
+			hc=hcEnemy;
+			damage1=damage;
+			
+			// Damage lands at 1 s and the effect hides at 4 s, so it shows for 3 s.
+			Invoke("enableExplosion",1);
+			Invoke("disableExplosion",4); //disable the explosion after 4 seconds
+		}
+		
+	}
+	#region PRIVATE_FUNCTIONS
+	public void enableExplosion()
+	{
+		explosionPrefab.SetActive(true);
+		// Skips damage if the target was destroyed during the delay.
+		if(hc)
+		{
+			hc.getHitWithDamage(damage1);
+		}
+	}
+	public void disableExplosion()
+	{
+		demaged=false;
+		explosionPrefab.SetActive(false);
+	}
+	#endregion
+	
+	#region PRIVATE_VARIABLES
+	HealthController hc;
+	float damage1;
+	#endregion
+}
