@@ -48,6 +48,7 @@ public class AchievementController : MonoBehaviour {
 
 	public static void UnlockAchievement(string id )
 	{
+		instance.handler.unlockAchievement(id);
 	}
 	
 	/// <summary>

@@ -59,7 +59,7 @@ public class ActivationScript : MonoBehaviour {
 	// Sets all the components of the HoverShip to in active
 	void DeactivateHover()
 	{
-		transform.GetComponent<Rotate>().enabled = false;
+		transform.GetComponent<RotationScript>().enabled = false;
 		transform.GetComponentInChildren<BounceObject>().enabled = false;
 	}
 
@@ -76,7 +76,7 @@ public class ActivationScript : MonoBehaviour {
 		}
 		else
 		{
-			transform.GetComponent<Rotate>().enabled = true;
+			transform.GetComponent<RotationScript>().enabled = true;
 			transform.GetComponentInChildren<BounceObject>().enabled = true;
 		}
 	}

@@ -18,7 +18,7 @@ public class BombScript : MonoBehaviour {
 	/// </summary>
 	void OnCollisionEnter(Collision collision)
 	{
-		if(!collision.collider.CompareTag (Constants.TANK3D_TAG_PLAYER))
+		if(!collision.collider.CompareTag (Constant.TAG_PLAYER))
 		{
 			Constant.getSoundManager().playSound(Constant.Sounds.PLAYERDROPBOMB);
 
@@ -29,7 +29,7 @@ public class BombScript : MonoBehaviour {
 
 
 			foreach (Collider collider in hitColliders) {
-				if(!collider.CompareTag (Constants.TANK3D_TAG_PLAYER))
+				if(!collider.CompareTag (Constant.TAG_PLAYER))
 				{
 					HealthController healthCon = collider.GetComponent<HealthController>();
 

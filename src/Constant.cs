@@ -226,6 +226,7 @@ public static class Constant {
 	public static string TAG_CARRIER = "carrier";
 	public static string TAG_TOWER = "tower";
 	public static string TAG_PLAYER = "Player";
+	public static string T_ENV_LOCATOR = "EnvLocator";
 	
 	public static float MIN_ENEMY_HEALTH = 35;
 	public static float MAX_ENEMY_HEALTH = 1400;
@@ -549,7 +550,7 @@ public static class Constant {
 
 	public static Dictionary<int,DTO.BulletMetaInfo> parseJsonToBulletsData(string json)
 	{
-		return null;
+		return Newtonsoft.Json.JsonConvert.DeserializeObject<Dictionary<int,DTO.BulletMetaInfo>>(json);
 		
 	}
 	

@@ -15,7 +15,7 @@ public class EnvironmentManager : MonoBehaviour {
 	void OnLevelWasLoaded (int level) {
 	
 		GameObject _LocationMarkers;
-		_LocationMarkers = GameObject.FindGameObjectWithTag(Constants.T_ENV_LOCATOR);
+		_LocationMarkers = GameObject.FindGameObjectWithTag(Constant.T_ENV_LOCATOR);
 		
 		if(_LocationMarkers == null)
 		{

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Boss2Script : MonoBehaviour {
+
+	public bool isBoss;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Boss3Script : MonoBehaviour {
+
+	public bool isBoss;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class BossScript : MonoBehaviour {
+
+	public bool isBoss;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class JoystickMovement : MonoBehaviour {
+
+	public bool isTurning;
+	public float RotationYOffsetForTurning;
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class LevelActivationScript : MonoBehaviour {
+
+	public bool isSpawningPaused;
+
+	public void PauseSpawning()
+	{
+		isSpawningPaused = true;
+	}
+
+	public void UnPauseSpawning()
+	{
+		isSpawningPaused = false;
+	}
+}
