@@ -404,6 +404,7 @@ namespace UnityEngine
 			PlayerPrefs.DeleteAll();
 			click = null;
 			Time.time = 0;
+			Time.deltaTime = 0;
 			Application.platform = RuntimePlatform.LinuxPlayer;
 		}
 		/// A GameObject kept outside the scene, as a prefab asset is: only its clones take part.
