@@ -35,7 +35,6 @@ namespace UnityEngine
 	{
 		public Collision(Collider other) { collider = other; }
 		public Collider collider { get; private set; }
-		public GameObject gameObject { get { return collider.gameObject; } }
 	}
 
 	public struct LayerMask
