@@ -20,8 +20,6 @@ public static class ObjectPool {
 	}
 
 	public static T Spawn<T> (T prefab, Vector3 position, Quaternion rotation) where T : Component {
-		if (prefab == null)
-			return null;
 		CreatePool (prefab);
 		List<Component> pool = pools [prefab];
 		while (pool.Count > 0) {
@@ -56,7 +54,7 @@ public static class ObjectPool {
 
 	public static int Count<T> (T prefab) where T : Component {
 		List<Component> pool;
-		if (prefab == null || !pools.TryGetValue (prefab, out pool))
+		if (!pools.TryGetValue (prefab, out pool))
 			return 0;
 		pool.RemoveAll (obj => obj == null);
 		return pool.Count;

@@ -27,7 +27,6 @@ public class tk2dSpriteAnimator : MonoBehaviour {
 	bool playing;
 	float clipTime;
 	int nextFrame;	// first frame not reached yet
-	int plays;	// changes when PlayFrom restarts, so an event handler may restart the clip
 
 	public void PlayFrom (float clipStartTime) {
 		playing = true;
@@ -35,7 +34,6 @@ public class tk2dSpriteAnimator : MonoBehaviour {
 		nextFrame = clip != null ? Mathf.FloorToInt (clipStartTime * clip.fps) : 0;
 		if (nextFrame < 0)
 			nextFrame = 0;
-		plays++;
 	}
 
 	void Update () {
@@ -50,14 +48,10 @@ public class tk2dSpriteAnimator : MonoBehaviour {
 		int reached = Mathf.FloorToInt (clipTime * clip.fps);
 		if (reached > last)
 			reached = last;
-		int play = plays;
 		while (nextFrame <= reached) {
 			int frame = nextFrame++;
-			if (clip.frames [frame].triggerEvent && AnimationEventTriggered != null) {
+			if (clip.frames [frame].triggerEvent && AnimationEventTriggered != null)
 				AnimationEventTriggered (this, clip, frame);
-				if (play != plays)
-					return;
-			}
 		}
 		if (nextFrame > last)
 			playing = false;
