@@ -558,7 +558,7 @@ public static class Constant {
 	public static int SHEILD_INVETORY_COUNT
 	{
 		get{
-			return PreferenceManager.GetWeaponBought(Player_Secondary_Weapon_Type.Shield);
+			return PreferenceManager.GetWeaponBought(Player_Secondary_Weapon_Type.Shield) - PreferenceManager.GetWeaponConsumed(Player_Secondary_Weapon_Type.Shield);
 		}
 		
 		set{

@@ -18,6 +18,11 @@ public static class PreferenceManager {
 		return PlayerPrefs.GetInt(WEAPON_BOUGHT + (int)type, 0);
 	}
 
+	public static int GetWeaponConsumed(Constant.Player_Secondary_Weapon_Type type)
+	{
+		return PlayerPrefs.GetInt(WEAPON_CONSUMED + (int)type, 0);
+	}
+
 	public static void SetWeaponConsumed(Constant.Player_Secondary_Weapon_Type type, int count)
 	{
 		PlayerPrefs.SetInt(WEAPON_CONSUMED + (int)type, count);

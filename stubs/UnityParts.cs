@@ -112,7 +112,23 @@ namespace UnityEngine
 
 	public class MeshRenderer : Component
 	{
-		public Material[] materials = new Material[0];
+		Material[] assigned = new Material[0];
+		bool ownCopies;
+
+		/// Reading gives this renderer its own copy of each material, made once.
+		public Material[] materials
+		{
+			get
+			{
+				if(!ownCopies)
+				{
+					assigned = Array.ConvertAll(assigned, m => new Material { color = m.color });
+					ownCopies = true;
+				}
+				return assigned;
+			}
+			set { assigned = value; ownCopies = false; }
+		}
 	}
 
 	/// Kept in memory for the run.

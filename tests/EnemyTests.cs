@@ -98,11 +98,19 @@ public class EnemyTests : GameTest
 		sm.clips = new AudioClip[k + 1];
 		sm.clips[k] = new AudioClip();
 		var cam = Add<CameraShake>();
+		var rest = new Vector3(0, 10, -10);
+		cam.transform.localPosition = rest;
+		Func<GameObject, BombScript> b = gp =>
+		{
+			var s = Child(Child(gp.transform, "P", Vector3.zero).transform, "B", Vector3.zero).AddComponent<BombScript>();
+			s.particleBoom = Host.Prefab("Boom");
+			s.layerMask = -1;
+			return s;
+		};
 		var g = new GameObject("G");
 		g.transform.position = new Vector3(5, 0, 0);
-		var bomb = Child(Child(g.transform, "P", Vector3.zero).transform, "B", Vector3.zero).AddComponent<BombScript>();
-		bomb.particleBoom = Host.Prefab("Boom");
-		bomb.layerMask = -1;
+		var bomb = b(g);
+		var second = b(new GameObject("G2"));
 		Func<string, float, HealthController> t = (tag, px) =>
 		{
 			var h = Add<HealthController>();
@@ -125,6 +133,10 @@ public class EnemyTests : GameTest
 		Assert.Equal(g.transform.position, GameObject.Find("Boom(Clone)").transform.position);
 		Assert.Equal(new[] { 50f, 100, 100 }, new[] { near.health, far.health, pl.health });
 		Assert.True(g == null);
+		Host.Frame(0.15f);
+		second.SendMessage("OnCollisionEnter", new Collision(far.collider));
+		Host.Frames(10, 0.1f);
+		Assert.Equal(rest, cam.transform.localPosition);
 	}
 
 	[Fact]

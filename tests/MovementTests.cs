@@ -215,14 +215,17 @@ public class MovementTests : GameTest
 		r.Speed = 90;
 		var rb = Add<RigidBodyWakeScript>().gameObject.AddComponent<Rigidbody>();
 		var m = Add<MeshRenderer>();
-		m.materials = new[] { new Material(), new Material() };
+		var shared = new Material();
+		m.materials = new[] { new Material(), shared };
 		m.gameObject.AddComponent<TurnMatBlack>();
+		Add<MeshRenderer>().materials = new[] { shared };
 		Host.Frame(0.5f);
 		rb.Sleep();
 		Host.Frame(0.5f);
 		Near(Vector3.up, r.transform.rotation * Vector3.right);
 		Assert.False(rb.IsSleeping());
 		Assert.All(m.materials, x => Assert.Equal((Color)new Color32(165, 165, 165, 255), x.color));
+		Assert.Equal(Color.white, shared.color);
 	}
 
 	[Fact]

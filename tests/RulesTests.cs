@@ -154,8 +154,11 @@ public class RulesTests : GameTest
 		Assert.Equal(150, C.getPlayerHealth());
 		PlayerPrefs.SetInt("WeaponBought8", 5);
 		Assert.Equal(5, C.SHEILD_INVETORY_COUNT);
-		C.SHEILD_INVETORY_COUNT = 2;
-		Assert.Equal(3, PlayerPrefs.GetInt("WeaponConsumed8"));
+		C.SHEILD_INVETORY_COUNT = C.SHEILD_INVETORY_COUNT - 1;
+		Assert.Equal(4, C.SHEILD_INVETORY_COUNT);
+		C.SHEILD_INVETORY_COUNT = C.SHEILD_INVETORY_COUNT - 1;
+		Assert.Equal(3, C.SHEILD_INVETORY_COUNT);
+		Assert.Equal(2, PlayerPrefs.GetInt("WeaponConsumed8"));
 	}
 
 	[Fact]
