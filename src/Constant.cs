@@ -758,16 +758,18 @@ public static class Constant {
 	public static void handleSound()
 	{
 		GameObject bgMusic = GameObject.FindGameObjectWithTag(TAG_BGMUSIC);
+		if(bgMusic == null){
+			return;
+		}
 		
-		// Music plays when isMusicEnabled is false and pauses when it is true. There is no null
-		// check on the tagged object here, unlike pauseMenuMusic.
+		// Music plays when isMusicEnabled is true and pauses when it is false.
 		if(isMusicEnabled)
 		{
-			bgMusic.audio.Pause();
+			bgMusic.audio.Play();
 		}
 		else
 		{
-			bgMusic.audio.Play();
+			bgMusic.audio.Pause();
 		}
 	}
 

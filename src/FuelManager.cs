@@ -14,7 +14,8 @@ public class FuelManager : MonoBehaviour {
 	public float fuelPerLevel = 10;
 	private static float fuelValue=0;
 	/// <summary>
-	/// Used only by getTimeToFill, which is independent of maxSecToRefillFuel.
+	/// Seconds to refill one unit of fuel, used only by getTimeToFill; Start sets it from
+	/// maxSecToRefillFuel and maxFuel.
 	/// </summary>
 	private static float TimerPerOneFuel = 60; 
 	private static float fuelValuePreviousSession = 0;
@@ -58,6 +59,7 @@ public class FuelManager : MonoBehaviour {
 	void Start () {
 				// instance is assigned in Start, so static accessors used before it throw.
 				instance = this;
+				TimerPerOneFuel = maxSecToRefillFuel / maxFuel;
 				DontDestroyOnLoad(gameObject);
 	}
 	
@@ -136,7 +138,7 @@ public class FuelManager : MonoBehaviour {
 	
 	public static FuelManager GetInstance(){
 		if(instance == null){
-			instance = new FuelManager();
+			instance = new GameObject("FuelManager").AddComponent<FuelManager>();
 		}
 		
 		return instance;
@@ -158,7 +160,7 @@ public class FuelManager : MonoBehaviour {
 	}
 
 	public static int getTimeToFill(){
-		// Example: 100 missing times 60 gives 6000 seconds, returned as 6000000 milliseconds.
+		// Example: 50 missing times 6 (600 seconds over 100 fuel) gives 300 seconds, returned as 300000 milliseconds.
 		return (int)((FuelValueMax - FuelValue) * TimerPerOneFuel) * 1000; //To convert to milliseconds
 	}
 

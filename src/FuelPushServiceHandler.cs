@@ -13,6 +13,7 @@ public class FuelPushServiceHandler : MonoBehaviour
         if (GameObject.FindGameObjectsWithTag("FuelServiceManager").Length > 1)
         {
             Destroy(gameObject);
+            return;
         }
         // The handler persists across scene loads so the pause and resume callbacks keep arriving
         // after a scene change.
@@ -44,8 +45,8 @@ public class FuelPushServiceHandler : MonoBehaviour
         {
             using (AndroidJavaObject activity = jc.GetStatic<AndroidJavaObject>("currentActivity"))
             {
-                AndroidJavaClass ajc = new AndroidJavaClass("com.velmevo.fuelPushManager.MainActivity");
-                ajc.CallStatic("appExit", timeToNotify, 24 * 60 * 60, -100, -100, -100, -100);
+                using (AndroidJavaClass ajc = new AndroidJavaClass("com.velmevo.fuelPushManager.MainActivity"))
+                    ajc.CallStatic("appExit", timeToNotify, 24 * 60 * 60, -100, -100, -100, -100);
             }
         }
 
@@ -60,8 +61,8 @@ public class FuelPushServiceHandler : MonoBehaviour
         {
             using (AndroidJavaObject activity = jc.GetStatic<AndroidJavaObject>("currentActivity"))
             {
-                AndroidJavaClass ajc = new AndroidJavaClass("com.velmevo.fuelPushManager.MainActivity");
-                ajc.CallStatic("StopService");
+                using (AndroidJavaClass ajc = new AndroidJavaClass("com.velmevo.fuelPushManager.MainActivity"))
+                    ajc.CallStatic("StopService");
 
             }
         }

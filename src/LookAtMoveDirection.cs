@@ -33,9 +33,12 @@ public class LookAtMoveDirection : MonoBehaviour {
 				bounceScript.enabled = false;
 			PrevPos = CurrPos;
 			CurrPos = transform.position;
-			// If the object has not moved, the zero direction yields an identity rotation.
+			// If the object has not moved, it keeps its facing.
+			if(CurrPos != PrevPos)
+			{
 			rot = Quaternion.LookRotation(CurrPos - PrevPos);
 			transform.rotation = Quaternion.Euler(rot.eulerAngles);
+			}
 		}
 		else
 		{

@@ -34,7 +34,7 @@ public class RandomMovement : MonoBehaviour {
 		if (startFromFirstPoint) {
 			// Children are named "1", "2", ... so index i maps to child i+1; i is then advanced
 			// past that point.
-			transform.localPosition = source.transform.FindChild ((i + 1).ToString ()).localPosition;
+			transform.position = source.transform.FindChild ((i + 1).ToString ()).position;
 			i++;
 		}
 		Move ();
@@ -58,6 +58,7 @@ public class RandomMovement : MonoBehaviour {
 				// Reaching the end resets the percentage so a loop repeats.
 				currentPathPercentage = 0;
 			} else if (!overrideUpdateCallBack) {
+				isOnPath = false;
 				gameObject.SendMessage ("AnimationEnded");
 			}
 		}
@@ -150,7 +151,7 @@ public class RandomMovement : MonoBehaviour {
 			hash.Add ("easetype", EaseType);
 			// Move runs again when the tween completes, chaining to the next point.
 			hash.Add ("oncomplete", "Move");
-			hash.Add ("islocal", true);
+			hash.Add ("islocal", false);
 			iTween.MoveTo (gameObject, hash);
 			i++;
 		} else if (loop) {

@@ -15,9 +15,9 @@ public class ScoreCardManager : MonoBehaviour {
 	}
 	
 	public void UpdateScore(int to) {
-		// The animation starts from the number on screen. ScoreText must hold an integer within
-		// Int16 range, or Convert throws.
-		Constant.AnimateText (this, ScoreText, System.Convert.ToInt16(ScoreText.text), to, 0.5f);
+		// The animation starts from the number on screen. ScoreText must hold an integer, or
+		// Convert throws.
+		Constant.AnimateText (this, ScoreText, System.Convert.ToInt32(ScoreText.text), to, 0.5f);
 	}
 	public void OnEnable(){
 		Scorecard.OnScoreChange += UpdateScore;

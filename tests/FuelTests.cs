@@ -27,7 +27,7 @@ public class FuelTests : GameTest
 		Host.Frames(50, 1);
 		Assert.Equal(50f, FuelManager.FuelValue);
 		Assert.True(FuelManager.HasEnoughFuelToPlay());
-		Assert.Equal(3000000, FuelManager.getTimeToFill());
+		Assert.Equal(50000, FuelManager.getTimeToFill());
 		FuelManager.UseFuel();
 		Assert.Equal(40f, FuelManager.FuelValue, 3);
 		Assert.Equal(0.4f, PlayerPrefs.GetFloat("FuelValue"), 3);

@@ -108,6 +108,7 @@ public class MovementTests : GameTest
 	public void RandomMovementTweensPointByPointAndLoops()
 	{
 		var r = Add<RandomMovement>();
+		r.transform.parent = At("P", null, 0, 5);
 		r.source = Points(0, 0, 10, 0, 10, 10).gameObject;
 		r.time = r.delay = 1;
 		r.loop = true;
@@ -132,6 +133,19 @@ public class MovementTests : GameTest
 		Near(new Vector3(10, 5, 0), r.transform.position);
 		Run(5);
 		Near(new Vector3(7.5f, 0, 0), r.transform.position);
+		var once = Add<RandomMovement>();
+		once.source = r.source;
+		once.useSourceAsPath = true;
+		once.time = 1;
+		var ends = once.gameObject.AddComponent<EndCounter>();
+		Run(10);
+		Assert.Equal(1, ends.count);
+	}
+
+	class EndCounter : MonoBehaviour
+	{
+		public int count;
+		void AnimationEnded() { count++; }
 	}
 
 	[Theory]

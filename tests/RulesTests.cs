@@ -94,6 +94,11 @@ public class RulesTests : GameTest
 		Assert.InRange(mid, 2, 99);
 		Host.Frames(4, 0.1f);
 		Assert.Equal("100", m.ScoreText.text);
+		Scorecard.GetInstance().AddScore(39900);
+		Host.Frames(6, 0.1f);
+		Scorecard.GetInstance().AddScore(1);
+		Host.Frames(6, 0.1f);
+		Assert.Equal("40001", m.ScoreText.text);
 	}
 
 	[Fact]
@@ -209,16 +214,16 @@ public class RulesTests : GameTest
 		s.playSound(C.Sounds.PLAYERHIT);
 		Assert.False(s.audio.isPlaying);
 		C.pauseMenuMusic(true);
-		AudioSource m = Tagged(C.TAG_BGMUSIC);
-		m.Play();
 		C.handleSound();
-		Assert.False(m.isPlaying);
-		PlayerPrefs.SetInt("Music", 0);
+		AudioSource m = Tagged(C.TAG_BGMUSIC);
 		C.handleSound();
 		Assert.True(m.isPlaying);
 		C.pauseMenuMusic(true);
 		Assert.False(m.isPlaying);
 		C.pauseMenuMusic(false);
 		Assert.True(m.isPlaying);
+		PlayerPrefs.SetInt("Music", 0);
+		C.handleSound();
+		Assert.False(m.isPlaying);
 	}
 }
