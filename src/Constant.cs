@@ -457,8 +457,7 @@ public static class Constant {
 		float xDiff = destVect.x - startVect.x;
 		float yDiff = destVect.y - startVect.y;
 		// Returns radians, measured from the positive x axis toward the destination.
-		float radianAngle = Mathf.Atan2( yDiff, xDiff);
-		return radianAngle;
+		return Mathf.Atan2( yDiff, xDiff);
 	}
 	
 	
@@ -732,7 +731,6 @@ public static class Constant {
 	
 	public static int getStars()
 	{
-		int stars = 0;
 		// Enemies killed as a percent of GroundEnemyCount; a count of zero makes a division by
 		// zero and the result is not a number below 60.
 		float performance = (EnemyDeathCount/GroundEnemyCount)*100;

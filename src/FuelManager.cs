@@ -71,7 +71,7 @@ public class FuelManager : MonoBehaviour {
 						secondsPlayed = maxSecToRefillFuel;
 				}
 		
-		fuelValue =(float)secondsPlayed/(float)maxSecToRefillFuel;
+		fuelValue =secondsPlayed/maxSecToRefillFuel;
 	}
 
 	void OnApplicationPause(bool pauseStatus) {
@@ -96,7 +96,7 @@ public class FuelManager : MonoBehaviour {
 						secondsPlayed = maxSecToRefillFuel;
 				}
 		
-				fuelValue = (float)secondsPlayed / (float)maxSecToRefillFuel;
+				fuelValue = secondsPlayed / maxSecToRefillFuel;
 		}
 
 	}
@@ -104,7 +104,7 @@ public class FuelManager : MonoBehaviour {
 	private void FillFuelLocal(){
 
 		secondsPlayed = maxSecToRefillFuel;
-		fuelValue =(float)secondsPlayed/(float)maxSecToRefillFuel;
+		fuelValue =secondsPlayed/maxSecToRefillFuel;
 		PreferenceManager.setFuelValue(fuelValue);
 	}
 

@@ -89,7 +89,7 @@ public class FuelPushServiceHandler : MonoBehaviour
                 {
                     // With five seconds or less left, a negative delay of -2000 is passed instead
                     // of the remaining time.
-                    AppExit(-1 * 2000);
+                    AppExit(-2000);
                 }
             }
         }

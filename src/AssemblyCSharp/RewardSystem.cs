@@ -38,8 +38,7 @@ namespace AssemblyCSharp
 
 		public int GetDestructionScore()
 		{
-			int destructionScore = Scorecard.GetInstance().GetDestructionScore();
-			return destructionScore;
+			return Scorecard.GetInstance().GetDestructionScore();
 		}
 
 		public int GetGold()
@@ -71,7 +70,7 @@ namespace AssemblyCSharp
 
 		public int GetCashReward(bool hasWon)
 		{
-			float cashReward = 0;
+			int cashReward = 0;
 			if (hasWon)
 			{
 				// A loss still pays destruction score; only a win adds mission score.
@@ -82,7 +81,7 @@ namespace AssemblyCSharp
 				cashReward = GetDestructionScore();
 			}
 			
-			return (int)cashReward;
+			return cashReward;
 		}
 	}
 }
