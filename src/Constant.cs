@@ -592,8 +592,7 @@ public static class Constant {
 		switch(plane)
 		{
 		case PlayerPlane.Heli2:
-			// Heli2 costs the same as a fuel refill, 1000.
-			return FuelRefillCost;
+			return 1000;
 		case PlayerPlane.Heli3:
 			return 2500;
 		case PlayerPlane.Heli4:
@@ -688,9 +687,9 @@ public static class Constant {
 	
 	public static float getCoinsWon(float enemyKilled, int level, float bossHealth)
 	{
-		// The health level passed is (episode - 1) * 10 + level, using Rocket1_Damage as the
-		// levels-per-episode factor; episode 2 level 3 gives health level 13.
-		float coinWon = enemyKilled * getEnemyHealth((CURRENT_EP-1)*Rocket1_Damage + level) * CoinsPerHealth;
+		// The health level passed is (episode - 1) * 10 + level; episode 2 level 3 gives health
+		// level 13.
+		float coinWon = enemyKilled * getEnemyHealth((CURRENT_EP-1)*LEVEL_PER_EPISODE + level) * CoinsPerHealth;
 		float bossCoin = bossHealth * CoinsPerHealth;
 		return coinWon+bossCoin;
 	}
