@@ -24,7 +24,7 @@ public class AirCraftExplosion : MonoBehaviour {
 		{
 			demaged=true;
 			hc=hcEnemy;
-			damage1=damage;
+			pendingDamage=damage;
 			
 			// Damage lands at 1 s and the effect hides at 4 s, so it shows for 3 s.
 			Invoke("enableExplosion",1);
@@ -39,7 +39,7 @@ public class AirCraftExplosion : MonoBehaviour {
 		// Skips damage if the target was destroyed during the delay.
 		if(hc)
 		{
-			hc.getHitWithDamage(damage1);
+			hc.getHitWithDamage(pendingDamage);
 		}
 	}
 	public void disableExplosion()
@@ -51,6 +51,6 @@ public class AirCraftExplosion : MonoBehaviour {
 	
 	#region PRIVATE_VARIABLES
 	HealthController hc;
-	float damage1;
+	float pendingDamage;
 	#endregion
 }

@@ -22,8 +22,8 @@ public class BombScript : MonoBehaviour {
 		{
 			Constant.getSoundManager().playSound(Constant.Sounds.PLAYERDROPBOMB);
 
-			GameObject SpexplosionIntance = (GameObject)Instantiate(particleBoom);
-			SpexplosionIntance.transform.position = this.transform.position;
+			GameObject explosionInstance = (GameObject)Instantiate(particleBoom);
+			explosionInstance.transform.position = this.transform.position;
 
 			Collider[] hitColliders = Physics.OverlapSphere(transform.position, 50, layerMask);
 

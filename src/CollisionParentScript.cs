@@ -43,9 +43,9 @@ public class CollisionParentScript : MonoBehaviour {
 				{
 					if(this.deathAnimation != null)
 					{
-						var anim1 = getDeathAnimation();
-						anim1.AnimationEventTriggered = HandleAnimationEvent;
-						anim1.PlayFrom(0);
+						var anim = getDeathAnimation();
+						anim.AnimationEventTriggered = HandleAnimationEvent;
+						anim.PlayFrom(0);
 					}
 					
 					// The destroyed event fires once per part, however many hits land below zero.

@@ -32,11 +32,11 @@ public class CombinerScript : MonoBehaviour {
 			
 
 		}
-		StartCoroutine(test());
+		StartCoroutine(CombineAfterDelay());
 		
 	}
 
-	IEnumerator test()
+	IEnumerator CombineAfterDelay()
 	{
 
 		yield return new WaitForSeconds(5.0f);

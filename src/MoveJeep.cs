@@ -7,7 +7,7 @@ public class MoveJeep : MonoBehaviour {
 	//creating two variables of transform so that to find out the distance between current target and previous target
 	private int index;
 	private NavMeshAgent agent;
-	private Transform temp;
+	private Transform currentTarget;
 	private LookAtScript ls;
 	private AIController ai;
 
@@ -19,7 +19,7 @@ public class MoveJeep : MonoBehaviour {
 		index = Random.Range(0,Targets.Length);
 		agent = GetComponent<NavMeshAgent>();
 		agent.SetDestination(Targets[index].position);
-		temp = Targets[index];//current redirection position
+		currentTarget = Targets[index];//current redirection position
 		gameObject.transform.LookAt(Targets[index].position);//to set rotation for first target position
 		
 	
@@ -38,7 +38,7 @@ public class MoveJeep : MonoBehaviour {
 			// out of range.
 			ls.enabled = true;
 		}
-		float disTemp = Vector3.Distance(new Vector3(temp.position.x,transform.position.y,temp.position.z),transform.position); //distance between current target and position of jeep
+		float disCurrentTarget = Vector3.Distance(new Vector3(currentTarget.position.x,transform.position.y,currentTarget.position.z),transform.position); //distance between current target and position of jeep
 		// Within distanceFromTarget (default 40) a new random target is picked, possibly the same
 		// one again.
 		if(dis <= distanceFromTarget)
@@ -47,7 +47,7 @@ public class MoveJeep : MonoBehaviour {
 			// Destination keeps the jeep's current height, unlike the first destination set in
 			// Start.
 			agent.SetDestination(new Vector3(Targets[index].position.x,transform.position.y,Targets[index].position.z)); //move the object towards the given location but dont change its height
-			temp = Targets[index];
+			currentTarget = Targets[index];
 			//to stop looking at the target if player is not near
 			if(ai.PlayerInRange == false)
 			{

@@ -12,7 +12,7 @@ public class iTweenObjectPathScript : MonoBehaviour {
 	public float rotationTolerance = 180f;
 
 	public int fixedIterations = 5;
-	int currentIT;
+	int currentIteration;
 
 	public float minYLimit = 800f;
 	public float minXLimit = 480f;
@@ -78,9 +78,9 @@ public class iTweenObjectPathScript : MonoBehaviour {
 
 			// For the first fixedIterations frames, the heading snaps to the direction of travel.
 			// After that it turns at most rotationTolerance degrees per second.
-			if(currentIT < fixedIterations)
+			if(currentIteration < fixedIterations)
 			{
-				currentIT++;
+				currentIteration++;
 				calcAngle = Mathf.Rad2Deg*angle;
 				target.transform.localRotation = Quaternion.Euler(0,0,calcAngle);
 			}
@@ -98,7 +98,7 @@ public class iTweenObjectPathScript : MonoBehaviour {
 	private void StartMovement()
 	{
 		isOnPath = true;
-		currentIT = 0;
+		currentIteration = 0;
 		// This is a linear world-space tween over time seconds, and it calls PathCompleted on this
 		// object when it ends.
 		iTween.MoveTo(target, iTween.Hash("path",path,"time",time,"easetype",iTween.EaseType.linear,"islocal",false,"oncomplete","PathCompleted","oncompletetarget",this.gameObject));
