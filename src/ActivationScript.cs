@@ -29,7 +29,7 @@ public class ActivationScript : MonoBehaviour {
 		}
 		if(ActivateOnDeath) {
 			// Started by name, so this string must match the coroutine's method name exactly.
-			StartCoroutine("AcivateAfterDeath");
+			StartCoroutine("ActivateAfterDeath");
 		}
 	}
 	
@@ -39,7 +39,7 @@ public class ActivationScript : MonoBehaviour {
 	}
 
 	// Coroutine to activate ship after deactivate ship health becomes 0
-	IEnumerator AcivateAfterDeath()
+	IEnumerator ActivateAfterDeath()
 	{
 		// Polls every 0.1 s; DeathOf must be assigned whenever ActivateOnDeath is set.
 		while(DeathOf.health > 0)

@@ -4,7 +4,7 @@ public class AirCraftExplosion : MonoBehaviour {
 
 	public GameObject explosionPrefab;
 	
-	private bool demaged=false;
+	private bool damaged=false;
 	// Use this for initialization
 	void Start () {
 		
@@ -20,9 +20,9 @@ public class AirCraftExplosion : MonoBehaviour {
 	{
 		// Ignores repeat calls while an explosion is pending or shown; the flag clears only in
 		// disableExplosion.
-		if(!explosionPrefab.activeInHierarchy && !demaged)
+		if(!explosionPrefab.activeInHierarchy && !damaged)
 		{
-			demaged=true;
+			damaged=true;
 			hc=hcEnemy;
 			pendingDamage=damage;
 			
@@ -44,7 +44,7 @@ public class AirCraftExplosion : MonoBehaviour {
 	}
 	public void disableExplosion()
 	{
-		demaged=false;
+		damaged=false;
 		explosionPrefab.SetActive(false);
 	}
 	#endregion

@@ -3,7 +3,7 @@ using System.Collections;
 
 public class EnemyHeli : MonoBehaviour {
 	
-	#region puclic 
+	#region public 
 	public float LiftSpeed = 10f;
 	public float FlightActivateThreshold;
 	public Transform Rotor;
@@ -50,14 +50,14 @@ public class EnemyHeli : MonoBehaviour {
 		{
 			float timer = 5f;
 			// Target uses the heli's own height, so it only yaws and never pitches.
-			Quaternion targetRotaiton = Quaternion.LookRotation(new Vector3(_Player.transform.position.x, transform.position.y, _Player.transform.position.z) - transform.position, Vector3.up);
+			Quaternion targetRotation = Quaternion.LookRotation(new Vector3(_Player.transform.position.x, transform.position.y, _Player.transform.position.z) - transform.position, Vector3.up);
 			Quaternion initialRotation = transform.rotation;
 			
 			while((timer >0))
 			{
 				timer-=Time.deltaTime;
 				// Turns over 5 s; at timer 2.5 the blend is (5 - 2.5) / 5 = 0.5.
-				transform.rotation = Quaternion.Lerp(initialRotation,targetRotaiton,(5f -  timer)/5.0f);
+				transform.rotation = Quaternion.Lerp(initialRotation,targetRotation,(5f -  timer)/5.0f);
 				yield return new WaitForEndOfFrame();
 			}
 			// One shot within 3 s, a 3 to 5 s wait (int Range excludes 6), then another 2 to 3 s

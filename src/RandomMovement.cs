@@ -19,7 +19,7 @@ public class RandomMovement : MonoBehaviour {
 	private Transform[] path;
 	private int pathSize;
 	private float lastAngle;
-	private bool shoudVibrate;
+	private bool shouldVibrate;
 	public float time = 5;
 	public float delay = 1;
 	public bool started = true;
@@ -62,7 +62,7 @@ public class RandomMovement : MonoBehaviour {
 				gameObject.SendMessage ("AnimationEnded");
 			}
 		}
-		if (shoudVibrate) {
+		if (shouldVibrate) {
 			transform.Translate (moveOff, 0, 0);
 			// Alternating sign shakes the object in place while it waits.
 			moveOff *= -1;
@@ -138,9 +138,9 @@ public class RandomMovement : MonoBehaviour {
 		} else if (i < source.transform.childCount) {
 			// Every point after the first waits delay seconds while shaking before moving.
 			if (i != 0) {
-				shoudVibrate = true;
+				shouldVibrate = true;
 				yield return new WaitForSeconds (delay);
-				shoudVibrate = false;
+				shouldVibrate = false;
 			} else {
 				yield return new WaitForFixedUpdate ();
 			}
